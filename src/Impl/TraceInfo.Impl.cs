@@ -1,0 +1,39 @@
+using MeldeRo.Traces.Shared.Queries;
+using StdUnit.Zero.Shared;
+using MeldeRo.Traces.Core;
+
+namespace MeldeRo.Traces.DAL.Impl;
+
+class TraceInfoQryHandler : ITraceInfoQryHandler
+{
+  readonly ITraceInfoRepository _piRepo;
+
+  public TraceInfoQryHandler(ITraceInfoRepository piRepo)
+  {
+    _piRepo = piRepo;
+  }
+
+  public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsById request)
+  {
+    // Returns null when the id is not found.
+    var r = await _piRepo.FindAsync(request.Id);
+
+    return r;
+  }
+
+  public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsWithPIN request)
+  {
+    // Gives the first record for this PIN in id order, or null.
+    var r = await _piRepo.FindWithPINAsync(request.PIN);
+
+    return r;
+  }
+
+  public async Task<PagedList<TraceInfoShortInfo>> QueryAsync(QryTraceInfoList request)
+  {
+    var r = await _piRepo.PaginateAsync(request);
+
+    // Maps only the paged records to short info.
+    return r.Map(TraceInfoShortInfo.FromDomain);
+  }
+}

@@ -1,0 +1,102 @@
+using MeldeRo.Traces.Core;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using StdUnit.Zero.Core;
+using StdUnit.Zero.DAL;
+using StdUnit.Zero.Shared;
+
+namespace MeldeRo.Traces.DAL.Impl;
+
+class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, ITraceInfoRepository
+{
+  public TraceInfoRepository(MeldeRoDbContext dbContext) : base(dbContext)
+  {
+
+  }
+
+  public override async Task<TraceInfo> FindAsync(Guid key)
+  {
+    // Loads the recipe with its items and both step lists together; returns null when no record
+    // has the id.
+    var ds = await _dbContext.Set<TraceInfo>()
+      .Include(pi => pi.BomRecipe)
+        .ThenInclude(i => i.Items)
+      .Include(pi => pi.BomItems)
+      .Include(pi => pi.ProcItems)
+      .OrderBy(i => i.Id)
+      .FirstOrDefaultAsync(i => i.Id == key);
+
+    //排序
+    OrderItems(ds);
+
+    return ds;
+  }
+
+  public async Task<TraceInfo> FindWithPINAsync(string PIN)
+  {
+    var ds = await _dbContext.Set<TraceInfo>()
+      .Include(pi => pi.BomRecipe)
+        .ThenInclude(i => i.Items)
+      .Include(pi => pi.BomItems)
+      .Include(pi => pi.ProcItems)
+      .OrderBy(i => i.Id)
+      .FirstOrDefaultAsync(i => i.PIN == PIN);
+
+    //排序
+    OrderItems(ds);
+
+    return ds;
+  }
+
+  /// <summary>
+  /// Sorts by station and then by creation time; null is ignored so not-found results are passed
+  /// straight through.
+  /// </summary>
+  static void OrderItems(TraceInfo? pi)
+  {
+    if (pi != null)
+    {
+      pi.BomItems = pi.BomItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
+      pi.ProcItems = pi.ProcItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
+    }
+  }
+
+  public Task<PagedList<TraceInfo>> PaginateAsync(QryTraceInfoList qry)
+  {
+    var query = _dbContext.Set<TraceInfo>().AsQueryable();
+
+    if (qry.Id.HasValue)
+    {
+      query = query.Where(i => i.Id == qry.Id);
+    }
+
+    if (!string.IsNullOrEmpty(qry.PIN))
+    {
+      query = query.Where(i => i.PIN == qry.PIN);
+    }
+
+    // Filtering by id and by PIN is optional; with neither, all records are paged oldest first.
+    query = query.OrderBy(i => i.CreatedAt);
+
+    return query.RetrievePagedListAsync(qry.PageIndex, qry.PageSize);
+  }
+
+  /// <summary>
+  /// expiry is given in minutes. For example, 60 selects records created more than one hour ago.
+  /// </summary>
+  public async Task<IList<Guid>> SearchExpiredRecordsAsync(int expiry, int limit)
+  {
+    var critial = DateTimeOffset.UtcNow - TimeSpan.FromMinutes(expiry);
+
+    var ids = await _dbContext.Set<TraceInfo>()
+      .AsNoTracking()
+      .Where(i => i.CreatedAt < critial)
+      .OrderByDescending(e => e.CreatedAt)
+      .Take(limit)
+      .Select(i => i.Id)
+      .ToListAsync();
+
+    return ids;
+  }
+
+}
