@@ -1,0 +1,7 @@
+namespace MeldeRo.Traces.Core;
+
+public enum BomRecipeStatus
+{
+  Normal = 0,
+  Deleted = 999,
+}

@@ -1,0 +1,3 @@
+namespace MeldeRo.Traces.Shared.Queries;
+
+public record QryTraceInfoDetailsById(Guid Id);
