@@ -62,8 +62,7 @@ class BomRecipeRepository : EFCoreRepoBase<MeldeRoDbContext, int, BomRecipe>, IB
   public Task<PagedList<BomRecipe>> PaginateAsync(int page, int size)
   {
     return _dbContext.Set<BomRecipe>()
-          .AsQueryable()
-          .Where(i => (int)i.Status != 999) // 已删除
+          .Where(i => i.Status != BomRecipeStatus.Deleted)
           .OrderBy(i => i.Id)
           .RetrievePagedListAsync(page, size);
   }
