@@ -15,9 +15,7 @@ class BomRecipeQryHandler : IBomRecipeQryHandler
 
   public async Task<BomRecipe?> QueryAsync(int id)
   {
-    var r = await _bomRepo.FindAsync(id);
-
-    return r;
+    return await _bomRepo.FindAsync(id);
   }
 
   public async Task<PagedList<BomRecipeShortInfo>> QueryAsync(QryBomRecipeShortInfoList request)

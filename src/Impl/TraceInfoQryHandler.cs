@@ -16,17 +16,13 @@ class TraceInfoQryHandler : ITraceInfoQryHandler
   public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsById request)
   {
     // Returns null when the id is not found.
-    var r = await _piRepo.FindAsync(request.Id);
-
-    return r;
+    return await _piRepo.FindAsync(request.Id);
   }
 
   public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsWithPIN request)
   {
     // Gives the first record for this PIN in id order, or null.
-    var r = await _piRepo.FindWithPINAsync(request.PIN);
-
-    return r;
+    return await _piRepo.FindWithPINAsync(request.PIN);
   }
 
   public async Task<PagedList<TraceInfoShortInfo>> QueryAsync(QryTraceInfoList request)

@@ -88,15 +88,13 @@ class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, I
   {
     var critial = DateTimeOffset.UtcNow - TimeSpan.FromMinutes(expiry);
 
-    var ids = await _dbContext.Set<TraceInfo>()
+    return await _dbContext.Set<TraceInfo>()
       .AsNoTracking()
       .Where(i => i.CreatedAt < critial)
       .OrderByDescending(e => e.CreatedAt)
       .Take(limit)
       .Select(i => i.Id)
       .ToListAsync();
-
-    return ids;
   }
 
 }
