@@ -6,28 +6,28 @@ namespace MeldeRo.Traces.DAL.Impl;
 
 class TraceInfoQryHandler : ITraceInfoQryHandler
 {
-  readonly ITraceInfoRepository _piRepo;
+  readonly ITraceInfoRepository _traceInfoRepo;
 
-  public TraceInfoQryHandler(ITraceInfoRepository piRepo)
+  public TraceInfoQryHandler(ITraceInfoRepository traceInfoRepo)
   {
-    _piRepo = piRepo;
+    _traceInfoRepo = traceInfoRepo;
   }
 
   public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsById request)
   {
     // Returns null when the id is not found.
-    return await _piRepo.FindAsync(request.Id);
+    return await _traceInfoRepo.FindAsync(request.Id);
   }
 
   public async Task<TraceInfo?> QueryAsync(QryTraceInfoDetailsWithPIN request)
   {
     // Gives the first record for this PIN in id order, or null.
-    return await _piRepo.FindWithPINAsync(request.PIN);
+    return await _traceInfoRepo.FindWithPINAsync(request.PIN);
   }
 
   public async Task<PagedList<TraceInfoShortInfo>> QueryAsync(QryTraceInfoList request)
   {
-    var r = await _piRepo.PaginateAsync(request);
+    var r = await _traceInfoRepo.PaginateAsync(request);
 
     // Maps only the paged records to short info.
     return r.Map(TraceInfoShortInfo.FromDomain);

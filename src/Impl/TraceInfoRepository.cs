@@ -18,46 +18,46 @@ class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, I
   {
     // Loads the recipe with its items and both step lists together; returns null when no record
     // has the id.
-    var ds = await _dbContext.Set<TraceInfo>()
-      .Include(pi => pi.BomRecipe)
+    var traceInfo = await _dbContext.Set<TraceInfo>()
+      .Include(t => t.BomRecipe)
         .ThenInclude(i => i.Items)
-      .Include(pi => pi.BomItems)
-      .Include(pi => pi.ProcItems)
+      .Include(t => t.BomItems)
+      .Include(t => t.ProcItems)
       .OrderBy(i => i.Id)
       .FirstOrDefaultAsync(i => i.Id == key);
 
     //排序
-    OrderItems(ds);
+    OrderItems(traceInfo);
 
-    return ds;
+    return traceInfo;
   }
 
   public async Task<TraceInfo> FindWithPINAsync(string PIN)
   {
-    var ds = await _dbContext.Set<TraceInfo>()
-      .Include(pi => pi.BomRecipe)
+    var traceInfo = await _dbContext.Set<TraceInfo>()
+      .Include(t => t.BomRecipe)
         .ThenInclude(i => i.Items)
-      .Include(pi => pi.BomItems)
-      .Include(pi => pi.ProcItems)
+      .Include(t => t.BomItems)
+      .Include(t => t.ProcItems)
       .OrderBy(i => i.Id)
       .FirstOrDefaultAsync(i => i.PIN == PIN);
 
     //排序
-    OrderItems(ds);
+    OrderItems(traceInfo);
 
-    return ds;
+    return traceInfo;
   }
 
   /// <summary>
   /// Sorts by station and then by creation time; null is ignored so not-found results are passed
   /// straight through.
   /// </summary>
-  static void OrderItems(TraceInfo? pi)
+  static void OrderItems(TraceInfo? traceInfo)
   {
-    if (pi != null)
+    if (traceInfo != null)
     {
-      pi.BomItems = pi.BomItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
-      pi.ProcItems = pi.ProcItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
+      traceInfo.BomItems = traceInfo.BomItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
+      traceInfo.ProcItems = traceInfo.ProcItems.OrderBy(i => i.Station).ThenBy(i => i.CreatedAt).ToList();
     }
   }
 
@@ -86,11 +86,11 @@ class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, I
   /// </summary>
   public async Task<IList<Guid>> SearchExpiredRecordsAsync(int expiry, int limit)
   {
-    var critial = DateTimeOffset.UtcNow - TimeSpan.FromMinutes(expiry);
+    var cutoff = DateTimeOffset.UtcNow - TimeSpan.FromMinutes(expiry);
 
     return await _dbContext.Set<TraceInfo>()
       .AsNoTracking()
-      .Where(i => i.CreatedAt < critial)
+      .Where(i => i.CreatedAt < cutoff)
       .OrderByDescending(e => e.CreatedAt)
       .Take(limit)
       .Select(i => i.Id)
