@@ -26,7 +26,7 @@ class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, I
       .OrderBy(i => i.Id)
       .FirstOrDefaultAsync(i => i.Id == key);
 
-    //排序
+    // Sort the material and process items.
     OrderItems(traceInfo);
 
     return traceInfo;
@@ -42,7 +42,7 @@ class TraceInfoRepository : EFCoreRepoBase<MeldeRoDbContext, Guid, TraceInfo>, I
       .OrderBy(i => i.Id)
       .FirstOrDefaultAsync(i => i.PIN == PIN);
 
-    //排序
+    // Sort the material and process items.
     OrderItems(traceInfo);
 
     return traceInfo;
